@@ -1,0 +1,122 @@
+using System.Diagnostics;
+
+namespace Obsalin
+{
+    /// <summary>
+    /// Every field is a string, so null means the key was absent or was null.
+    /// </summary>
+    public class OlxShowroomAddress
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _pincode;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _addressLine1;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _addressLine2;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _locality;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _city;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _state;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _latitude;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private string _longitude;
+
+        /// <summary>
+        /// The only capitalised property. Reading still matches a lowercase "pincode" key, but
+        /// serializing writes "Pincode". Kept as text so leading zeros survive.
+        /// </summary>
+        public string Pincode
+        {
+            get {
+                return _pincode;
+            }
+            set {
+                _pincode = value;
+            }
+        }
+
+        public string addressLine1
+        {
+            get {
+                return _addressLine1;
+            }
+            set {
+                _addressLine1 = value;
+            }
+        }
+
+        public string addressLine2
+        {
+            get {
+                return _addressLine2;
+            }
+            set {
+                _addressLine2 = value;
+            }
+        }
+
+        public string locality
+        {
+            get {
+                return _locality;
+            }
+            set {
+                _locality = value;
+            }
+        }
+
+        public string city
+        {
+            get {
+                return _city;
+            }
+            set {
+                _city = value;
+            }
+        }
+
+        public string state
+        {
+            get {
+                return _state;
+            }
+            set {
+                _state = value;
+            }
+        }
+
+        /// <summary>
+        /// Coordinates stay strings, and a JSON number here is turned into text. Parse with
+        /// CultureInfo.InvariantCulture, since a comma-decimal culture would reject "19.07".
+        /// </summary>
+        public string latitude
+        {
+            get {
+                return _latitude;
+            }
+            set {
+                _latitude = value;
+            }
+        }
+
+        public string longitude
+        {
+            get {
+                return _longitude;
+            }
+            set {
+                _longitude = value;
+            }
+        }
+    }
+}
