@@ -33,6 +33,7 @@ namespace Obsalin
         private int jmlUpdate;
         private int jmlIgnored;
         private DateTime lastUpdate;
+        private string targetNumberOfPages;
 
         public string Code
         {
@@ -152,6 +153,12 @@ namespace Obsalin
         {
             get { return lastUpdate; }
             set { lastUpdate = value; }
+        }
+
+        public string TargetNumberOfPages
+        {
+            get { return targetNumberOfPages; }
+            set { targetNumberOfPages = value; }
         }
 
         public AppSession(string code, string name, AppSettings cfg)

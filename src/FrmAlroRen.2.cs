@@ -4,14 +4,11 @@ using System.Windows.Forms;
 using Obsalin;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
-using Z.ExtensionMethods;
 using Newtonsoft.Json;
-using Serenity.Services;
 using WebView2.DevTools.Dom;
 using AngleSharp.Dom;
 using AngleSharp;
 using Mapster;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension;
 using System.Drawing.Imaging;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
@@ -28,7 +25,9 @@ namespace Obsalin
         {
             Invoke(new Action(() =>
             {
-
+                WaitingLoad(true);
+                TimerWaiting.Interval = Math.Max(inSecond, 1) * 1000;
+                TimerWaiting.Start();
             }));
         }
 

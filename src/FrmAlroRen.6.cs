@@ -37,7 +37,7 @@ namespace Obsalin
         }
 
         [ComVisible(true)]
-        private async void BtnProses_Click(object sender, EventArgs e)
+        private async void StartScrape()
         {
             int errorCount = 0;
             try
@@ -45,7 +45,7 @@ namespace Obsalin
                 errorCount = 1;
                 if (string.IsNullOrEmpty(SaveToList.Text))
                 {
-                    ShowWarningDialog(Sunny.UI.BaseConfig<CT>.Current.SelectListBeforeStart);
+                    ShowWarningDialog(Sunny.UI.BaseConfig<Translations>.Current.SelectListBeforeStart);
                     return;
                 }
 
@@ -61,8 +61,8 @@ namespace Obsalin
                 errorCount = 4;
                 Session.LastProcess = Module1.SERT("", 16932010);
 
-                AddLog(Sunny.UI.BaseConfig<CT>.Current.Starting, Module1.SER("prosesperiklankan"), true);
-                FrmMenu.StatusStart(Account, Module1.SERT("漣", 1319989011));
+                AddLog(Sunny.UI.BaseConfig<Translations>.Current.Starting, Module1.SER("prosesperiklankan"), true);
+                ((dynamic)FrmMenu).StatusStart(Account, Module1.SERT("漣", 1319989011));
 
                 Log.ClearData();
                 Result.ClearData();
@@ -95,7 +95,7 @@ namespace Obsalin
                 Session.ScrollKe = 1;
                 Session.IsProcessing = true;
                 Session.IsStopScroll = false;
-                BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Stop;
+                BtnProses.Text = Sunny.UI.BaseConfig<Translations>.Current.Stop;
 
                 Session.JmlInsert = 0;
                 Session.JmlUpdate = 0;

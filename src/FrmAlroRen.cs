@@ -174,12 +174,12 @@ namespace Obsalin
                 }
             }
 
-            UIComboTreeView Cb = (UIComboTreeView)this.Tab1.Controls.Find("SaveToList", true).FirstOrDefault();
+            UIComboTreeView Cb = (UIComboTreeView)this.Tab1.Controls.Find("cmbSaveToList", true).FirstOrDefault();
             UITextBox Ip = (UITextBox)Cb.Parent.Controls.Find("CbText", true).FirstOrDefault();
 
             if (Cb != null && Ip != null)
             {
-                AxLoading.Show(this, Language.Info.SaveList, true, uiTreeMenu1.Count);
+                AxLoading.Show(this, BaseConfig<Translations>.Current.SaveList, true, uiTreeMenu1.Count);
 
                 int row = await GetSubMenuId();
 
@@ -212,16 +212,18 @@ namespace Obsalin
                     if (CurrentConfig.SaveToList.Where(o => o.Id == Id).Count() > 0)
                         CurrentConfig.SaveToList.First(o => o.Id == Id).Text = Ip.Text;
                     else
-                        CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = CbSaveToList[Ip.Text] });
+                        CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = Ip.Text });
                 }
                 else
                 {
                     string Id = Guid.NewGuid().ToString();
                     CbSaveToList.Add(Ip.Text, Id);
-                    CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = CbSaveToList[Ip.Text], IsEditable = Ip.Enabled });
+                    CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = Ip.Text, IsEditable = Ip.Enabled, BelongsTo = ToolCode });
                 }
 
                 AxLoading.Close();
+                CurrentConfig.Save();
+                await SetDataList();
             }
         }
 
@@ -242,7 +244,7 @@ namespace Obsalin
 
         private async void BtnOtherOptions_Click(object sender, EventArgs e)
         {
-
+            Setting(sender, e);
         }
 
         private async void MnClearCache_Click(object sender, EventArgs e)
@@ -254,9 +256,9 @@ namespace Obsalin
 
             AxDbx dx = new AxDbx();
             dx.DbOpen(Path.Combine(App.PathSessions, Account.Code + "_captcha.data"));
-            AddLog(Sunny.UI.BaseConfig<Translations>.Current.GettingLog.ClearingCache, Index: 1);                
+            AddLog(Sunny.UI.BaseConfig<Translations>.Current.GettingLog.ClearingCache);                
             await dx.CaptchaService.ClearCaptcha();
-            AddLog(Sunny.UI.BaseConfig<Translations>.Current.SuccessLog.ClearingCache, Index: 1);
+            AddLog(Sunny.UI.BaseConfig<Translations>.Current.SuccessLog.ClearingCache);
             await Task.Delay(5 * 1000);
 
             SaveSession();
@@ -271,7 +273,7 @@ namespace Obsalin
             SetupBrowser();
 
             Browser.WebView.CoreWebView2Enabled = true;
-            AddLog(Sunny.UI.BaseConfig<Translations>.Current.SuccessLog.RestartingBrowser, Index: 2);
+            AddLog(Sunny.UI.BaseConfig<Translations>.Current.SuccessLog.RestartingBrowser);
 
             Session.IsProcessing = false;
         }
@@ -354,10 +356,19 @@ namespace Obsalin
             #endregion AASignIn
 
             #endregion WebView2External
+
+            Proses();
         }
 
         private async void OnDriverInitiated()
         {
+            Driver = Browser.Driver;
+            RefreshControlStates();
+            if (!Session.IsProcessing) return;
+            timerSaveToDb.Enabled = true;
+            await Browser.NavigateAndWaitAsync(UrlUtama + Module1.SERT("뛟", 782415600) + GetCategoryId(Session.Category), Browser.Cfg.DefaultTimeout);
+            await ProcessTargets();
+            await ScrapeDetail();
         }
 
         private void OnResponseFiltered(object sender, ObsalinEventArgs e)
@@ -415,6 +426,7 @@ namespace Obsalin
                 Browser.DriverInitiated += OnDriverInitiated;
                 Browser.ResponseFiltered += OnResponseFiltered;
                 Index = 3;
+                MainContainer.Panel1.Controls.Clear();
                 MainContainer.Panel1.Controls.Add(Browser.WebView);
             }
             catch (Exception err)

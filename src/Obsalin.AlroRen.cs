@@ -15,7 +15,7 @@ public partial class FrmAlroRen : FrmWithCallBack
         {
             IsLastSessionNotCompleted = false;
             if (ShowAskDialog(@"",
-                    BaseConfig<Translations>.Current.SessionNotCompleted.Replace(@"", ToolName),
+                    BaseConfig<Translations>.Current.SessionNotCompleted.Replace("ⓧ", ToolName),
                     UIStyle.Orange))
             {
                 BtnContinue.Visible = false;
