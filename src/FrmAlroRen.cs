@@ -212,13 +212,13 @@ namespace Obsalin
                     if (CurrentConfig.SaveToList.Where(o => o.Id == Id).Count() > 0)
                         CurrentConfig.SaveToList.First(o => o.Id == Id).Text = Ip.Text;
                     else
-                        CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = Ip.Text });
+                        CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = ListName });
                 }
                 else
                 {
                     string Id = Guid.NewGuid().ToString();
                     CbSaveToList.Add(Ip.Text, Id);
-                    CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = Ip.Text, IsEditable = Ip.Enabled, BelongsTo = ToolCode });
+                    CurrentConfig.SaveToList.Add(new ParamValue() { Id = Id, Type = Cb.Name, Text = ListName, IsEditable = Ip.Enabled, BelongsTo = ToolCode });
                 }
 
                 AxLoading.Close();

@@ -215,7 +215,7 @@ namespace Sunny.UI
             var button = new Button { Text = "▾", Dock = DockStyle.Right, Width = 26 };
             button.Click += (s, e) => { tree.Width = Width; dropDown.Show(this, 0, Height); };
             dropDown.Items.Add(new ToolStripControlHost(tree) { AutoSize = false, Size = tree.Size });
-            tree.AfterCheck += (s, e) => ValueToString();
+            tree.AfterCheck += (s, e) => text.Text = ValueToString();
             Controls.Add(text);
             Controls.Add(button);
         }
@@ -235,13 +235,13 @@ namespace Sunny.UI
 
         public override string Text { get => text.Text; set => text.Text = value; }
 
-        /// <summary>Writes the checked nodes' texts into the box.</summary>
-        public void ValueToString()
+        /// <summary>The checked nodes' texts.</summary>
+        public string ValueToString()
         {
             var all = new List<TreeNode>();
             void Walk(TreeNodeCollection nodes) { foreach (TreeNode n in nodes) { all.Add(n); Walk(n.Nodes); } }
             Walk(tree.Nodes);
-            text.Text = string.Join("; ", all.Where(n => n.Checked).Select(n => n.Text));
+            return string.Join("; ", all.Where(n => n.Checked).Select(n => n.Text));
         }
     }
 

@@ -77,7 +77,7 @@ namespace Microsoft.Web.WebView2.Core
                     completed.IsSuccess = response.IsSuccessStatusCode;
                     completed.HttpStatusCode = (int)response.StatusCode;
                 }
-                catch (Exception ex) when (ex is HttpRequestException || ex is UriFormatException || ex is ArgumentException || ex is InvalidOperationException)
+                catch (Exception ex)
                 {
                     if (id != navigation) return;
                     Source = uri;
