@@ -19,12 +19,20 @@ namespace Obsalin
             SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
         };
         private readonly Timer timer = new() { Interval = 500, Enabled = true };
-        public List<T> Datas = new();
+        private List<T> datas = new();
         public bool AdaPerubahan;
+
+        /// <summary>The list shown; a new list is drawn at the next tick.</summary>
+        public List<T> Datas
+        {
+            get => datas;
+            set { datas = value; AdaPerubahan = true; }
+        }
 
         public AxPanel()
         {
             Controls.Add(Grid);
+            Grid.VisibleChanged += (s, e) => Grid.AutoResizeColumns();
             timer.Tick += (s, e) => { if (AdaPerubahan) RefreshGrid(); };
         }
 
@@ -33,6 +41,7 @@ namespace Obsalin
             AdaPerubahan = false;
             Grid.DataSource = Datas.ToList();
             Translate();
+            Grid.AutoResizeColumns();
         }
 
         public void ClearData()
