@@ -131,9 +131,14 @@ namespace Obsalin.Tests
             root = Path.Combine(root, "stubs", "site");
             int port = new Random().Next(20000, 40000);
             var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 -d {root}") { UseShellExecute = false, RedirectStandardError = true });
+            server.BeginErrorReadLine();
             AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
             string site = $"http://127.0.0.1:{port}/";
-            Thread.Sleep(1000);
+            for (int tries = 0; ; tries++)
+            {
+                try { using var probe = new System.Net.Sockets.TcpClient("127.0.0.1", port); break; }
+                catch (System.Net.Sockets.SocketException) when (tries < 100) { Thread.Sleep(100); }
+            }
             return site;
         }
     }
