@@ -84,7 +84,6 @@ namespace Obsalin
 
         public async Task InitDriver(string url)
         {
-            if (!string.IsNullOrEmpty(url)) await NavigateToAsync(url);
             Driver = await WebView.CoreWebView2.CreateDevToolsContextAsync();
             DriverInitiated?.Invoke();
         }

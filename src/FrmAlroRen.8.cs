@@ -62,9 +62,9 @@ namespace Obsalin
                 var stored = File.Exists(file) ? JsonConvert.DeserializeObject<List<Lead>>(File.ReadAllText(file)) : new List<Lead>();
                 foreach (var lead in leads)
                 {
+                    if (Session.Cfg.IsSaveOnlyHasPhone && string.IsNullOrEmpty(lead.Phone)) { Session.JmlIgnored++; continue; }
                     int index = stored.FindIndex(x => x.ExtId == lead.ExtId);
-                    if (Session.Cfg.IsSaveOnlyHasPhone && string.IsNullOrEmpty(lead.Phone)) Session.JmlIgnored++;
-                    else if (index >= 0) { stored[index] = lead; Session.JmlUpdate++; }
+                    if (index >= 0) { stored[index] = lead; Session.JmlUpdate++; }
                     else { stored.Add(lead); Session.JmlInsert++; }
                 }
                 File.WriteAllText(file, JsonConvert.SerializeObject(stored, Formatting.Indented));
