@@ -111,10 +111,12 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
                 Session.LastUpdate = DateTime.Now;
+                DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 App.Debug($"btnOK_Click num=[{num}],{ex.Message}", "AlroRen_Error");
+                this.ExMsgBoxShow(ex.Message);
             }
         }
 
@@ -152,7 +154,7 @@ namespace Obsalin
             LblOptions.Text = tr.Options;
             IsSaveOnlyHasPhone.Text = tr.IsSaveOnlyHasPhone;
             LblInterval.Text = tr.Interval;
-            LblIntervalList.Text = tr.GetDetail;
+            LblIntervalList.Text = tr.GetList;
             LblIntervalNextPage.Text = tr.NextPage;
             LblIntervalDetail.Text = tr.GetDetail;
             LblSecond1.Text = tr.Seconds;

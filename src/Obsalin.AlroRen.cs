@@ -1,4 +1,5 @@
 using System;
+using Mapster;
 using Obsalin.Shared;
 using Sunny.UI;
 
@@ -55,6 +56,7 @@ public partial class FrmAlroRen : FrmWithCallBack
     async void Setting(object sender, EventArgs e)
     {
         var url = Session.Cfg.FilterUrls;
+        var cfg = Session.Cfg.Adapt<AppSettings>();
         using var setting = new FrmAlroRenSetting(Session);
         setting.Render();
         setting.ShowDialog();
@@ -70,5 +72,6 @@ public partial class FrmAlroRen : FrmWithCallBack
                 await Browser.InitBrowser();
             }
         }
+        else Session.Cfg = cfg;
     }
 }

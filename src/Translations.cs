@@ -32,6 +32,7 @@ namespace Obsalin
         public string SelectListBeforeStart { get; set; } = "Select a list to save to before you start.";
         public string InputMultipleValue { get; set; } = "{0}";
         public string SaveList { get; set; } = "Saving the list…";
+        public string GetList { get; set; } = "Getting the list";
         public string GetDetail { get; set; } = "Getting details";
         public string NextPage { get; set; } = "Next page";
         public string DuplicateData { get; set; } = "is already in the results";

@@ -84,10 +84,10 @@ namespace Sunny.UI
         public void ShowSuccessDialog(string message, bool showMask = false) => UIMessageBox.ShowMessageDialog(message, "Success", false, UIStyle.Colorful);
     }
 
-    /// <summary>A dialog with OK and Cancel at its foot; OK raises ButtonOkClick, then closes with IsOK.</summary>
+    /// <summary>A dialog with OK and Cancel at its foot; OK raises ButtonOkClick, whose handler closes it with DialogResult OK, and then IsOK is set.</summary>
     public class UIEditForm : Form
     {
-        protected readonly Button btnOK = new() { Text = "OK", DialogResult = DialogResult.OK, Name = "btnOK" };
+        protected readonly Button btnOK = new() { Text = "OK", Name = "btnOK" };
         protected readonly Button btnCancel = new() { Text = "Cancel", DialogResult = DialogResult.Cancel, Name = "btnCancel" };
         public event EventHandler ButtonOkClick;
         public bool IsOK { get; private set; }
@@ -99,7 +99,7 @@ namespace Sunny.UI
             Controls.Add(foot);
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            btnOK.Click += (s, e) => { ButtonOkClick?.Invoke(this, e); IsOK = true; };
+            btnOK.Click += (s, e) => { ButtonOkClick?.Invoke(this, e); IsOK = DialogResult == DialogResult.OK; };
         }
 
         public void Render() => StartPosition = FormStartPosition.CenterScreen;

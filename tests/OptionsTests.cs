@@ -38,6 +38,11 @@ namespace Obsalin.Tests
                 ui.Get<UITextBox>("FilterPhoneInitial", dialog).Text = "7,8";
                 Assert.Equal("447__|448__," + Tr.PhoneInitial, ui.Get<UILabel>("FilterPhoneInitialInfo", dialog).Text);
                 ui.Get<UICheckBox>("IsSaveOnlyHasPhone", dialog).Checked = true;
+                ui.Get<UITextBox>("IntervalNextPageMin", dialog).Text = "x";
+                ui.Get<Button>("btnOK", dialog).PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                Assert.Single(ui.Messages);
+                ui.Get<UITextBox>("IntervalNextPageMin", dialog).Text = "1";
             });
             Ok(ui, dialog);
             var cfg = ui.Session.Cfg;
@@ -57,6 +62,7 @@ namespace Obsalin.Tests
                 Assert.Equal("5", ui.Get<UITextBox>("IntervalListMax", dialog).Text);
                 dialog.Close();
             });
+            ui.WaitUntil(() => ui.Session.Cfg.IsSaveOnlyHasPhone && ui.Session.Cfg.PhoneFormat == "United Kingdom {44}");
         }
 
         [Fact]
@@ -93,6 +99,7 @@ namespace Obsalin.Tests
             Assert.Equal("[]", File.ReadAllText(ui.Data + "test_captcha.data"));
             Assert.Empty(ui.Results);
             Assert.NotSame(old, ui.Get<AxBrowser>("Browser"));
+            Assert.True(old.WebView.IsDisposed);
             ui.WaitUntil(() => ui.Get<AxBrowser>("Browser").WebView.CoreWebView2?.DocumentTitle == "Listings");
         }
 
