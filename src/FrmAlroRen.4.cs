@@ -288,7 +288,7 @@ namespace Obsalin
 
                 progres = 16;
 
-                Browser.WebView.CoreWebView2.Navigate(url);
+                if (!string.IsNullOrEmpty(url)) Browser.WebView.CoreWebView2.Navigate(url);
 
                 string completedmessage = BaseConfig<Translations>.Current.Completed.Replace("ⓧ", ToolName);
 

@@ -113,6 +113,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(string.Format(Module1.SERT("ᏍᏪ\u13FFᏬᏪᏍᏽᏬ\u13FFᏮᏻᎾᏭᏪᏻᏮᎾᏥᎮᏣᎾᎤᎾᏥᎯᏣ", 1678054302), errorCount, ex.Message), Module1.SERT("\uE075\uE042\uE042\uE05F\uE042", 1024516144), true);
+                StopScrape();
             }
         }
     }

@@ -31,6 +31,9 @@ namespace Obsalin.Tests
         {
             using var ui = new Ui();
             ui.AddAndCheckList("Prospects");
+            ui.Run(() => ui.Get<UITextBox>("LimitResults").Text = "");
+            ui.Click("BtnProses");
+            Assert.True(ui.Run(() => ui.Get<UIButton>("BtnProses").Enabled));
             ui.Start(2, 0);
             Assert.Contains("running", ui.Run(() => ui.Menu.Controls.OfType<StatusStrip>().Single().Items[0].Text));
             WaitForCompletion(ui);
