@@ -266,6 +266,8 @@ namespace Obsalin
             TimerWaiting.Stop();
             WaitingLoad(false);
 
+            if (Driver is not null) await Driver.DisposeAsync();
+            Browser?.DisposeBrowser();
             Driver = null;
             Browser = null;
             GC.Collect();
