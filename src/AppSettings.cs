@@ -1,211 +1,186 @@
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 
 namespace Obsalin
 {
 	public class AppSettings
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private string ap;
+		private string phoneFormat;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private string aq;
+		private string filterPhoneInitial;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private string ar;
+		private string username;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private string at;
+		private string password;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private bool au;
+		private bool isSaveOnlyHasPhone;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int av;
+		private int intervalListMin;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int aw;
+		private int intervalListMax;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int ax;
+		private int intervalNextPageMin;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int ay;
+		private int intervalNextPageMax;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int az;
+		private int intervalDetailMin;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int ba;
+		private int intervalDetailMax;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private string bb;
+		private string filterUrls;
 
 		public string PhoneFormat
 		{
-			[CompilerGenerated]
 			get
 			{
-				return ap;
+				return phoneFormat;
 			}
-			[CompilerGenerated]
 			set
 			{
-				ap = value;
+				phoneFormat = value;
 			}
 		}
 
 		public string FilterPhoneInitial
 		{
-			[CompilerGenerated]
 			get
 			{
-				return aq;
+				return filterPhoneInitial;
 			}
-			[CompilerGenerated]
 			set
 			{
-				aq = value;
+				filterPhoneInitial = value;
 			}
 		}
 
 		public string Username
 		{
-			[CompilerGenerated]
 			get
 			{
-				return ar;
+				return username;
 			}
-			[CompilerGenerated]
 			set
 			{
-				ar = value;
+				username = value;
 			}
 		}
 
 		public string Password
 		{
-			[CompilerGenerated]
 			get
 			{
-				return at;
+				return password;
 			}
-			[CompilerGenerated]
 			set
 			{
-				at = value;
+				password = value;
 			}
 		}
 
 		public bool IsSaveOnlyHasPhone
 		{
-			[CompilerGenerated]
 			get
 			{
-				return au;
+				return isSaveOnlyHasPhone;
 			}
-			[CompilerGenerated]
 			set
 			{
-				au = value;
+				isSaveOnlyHasPhone = value;
 			}
 		}
 
 		public int IntervalListMin
 		{
-			[CompilerGenerated]
 			get
 			{
-				return av;
+				return intervalListMin;
 			}
-			[CompilerGenerated]
 			set
 			{
-				av = value;
+				intervalListMin = value;
 			}
 		}
 
 		public int IntervalListMax
 		{
-			[CompilerGenerated]
 			get
 			{
-				return aw;
+				return intervalListMax;
 			}
-			[CompilerGenerated]
 			set
 			{
-				aw = value;
+				intervalListMax = value;
 			}
 		}
 
 		public int IntervalNextPageMin
 		{
-			[CompilerGenerated]
 			get
 			{
-				return ax;
+				return intervalNextPageMin;
 			}
-			[CompilerGenerated]
 			set
 			{
-				ax = value;
+				intervalNextPageMin = value;
 			}
 		}
 
 		public int IntervalNextPageMax
 		{
-			[CompilerGenerated]
 			get
 			{
-				return ay;
+				return intervalNextPageMax;
 			}
-			[CompilerGenerated]
 			set
 			{
-				ay = value;
+				intervalNextPageMax = value;
 			}
 		}
 
 		public int IntervalDetailMin
 		{
-			[CompilerGenerated]
 			get
 			{
-				return az;
+				return intervalDetailMin;
 			}
-			[CompilerGenerated]
 			set
 			{
-				az = value;
+				intervalDetailMin = value;
 			}
 		}
 
 		public int IntervalDetailMax
 		{
-			[CompilerGenerated]
 			get
 			{
-				return ba;
+				return intervalDetailMax;
 			}
-			[CompilerGenerated]
 			set
 			{
-				ba = value;
+				intervalDetailMax = value;
 			}
 		}
 
 		public string FilterUrls
 		{
-			[CompilerGenerated]
 			get
 			{
-				return bb;
+				return filterUrls;
 			}
-			[CompilerGenerated]
 			set
 			{
-				bb = value;
+				filterUrls = value;
 			}
 		}
 
