@@ -20,7 +20,7 @@ namespace Obsalin
     {
         public async Task ScrapeDetail()
         {
-            int progres = 0;
+            int step = 0;
 
             Session.LastProcess = "";
             string url = "";
@@ -30,14 +30,14 @@ namespace Obsalin
                 ScrapeContext context = new ScrapeContext();
                 context.Form = this;
 
-                progres = 1;
+                step = 1;
                 int index = 0;
 
                 context.Total = Session.Targets.Count;
 
                 Invoke(new Action(context.calcPercent));
 
-                progres = 2;
+                step = 2;
 
                 List<LeadTarget> targets = Session.Targets.ToList();
 
@@ -47,7 +47,7 @@ namespace Obsalin
 
                     if (!Session.IsProcessing) return;
 
-                    progres = 3;
+                    step = 3;
 
                     det.Dt = item.Adapt<Lead>();
 
@@ -67,7 +67,7 @@ namespace Obsalin
                     string location = "";
                     string body = "";
 
-                    progres = 6;
+                    step = 6;
 
                     var bodyElement = await Driver.FindElementSafe("body", true);
 
@@ -89,13 +89,13 @@ namespace Obsalin
 
                     if (Result.Datas.Where(x => x.ExtId == det.Dt.ExtId).FirstOrDefault() != null)
                     {
-                        AddLog(string.Format("ﳹﳛﳊﳺﳛﳊﳟﳗﳒﲞﳍﳊﳛﳎﲞﳅﲎﳃﲞﲄﲞﳅﲏﳃﲞﲓﲞﳅﲌﳃ", progres, det.Dt.Url, BaseConfig<Translations>.Current.DuplicateData), "Html", true);
+                        AddLog(string.Format("ﳹﳛﳊﳺﳛﳊﳟﳗﳒﲞﳍﳊﳛﳎﲞﳅﲎﳃﲞﲄﲞﳅﲏﳃﲞﲓﲞﳅﲌﳃ", step, det.Dt.Url, BaseConfig<Translations>.Current.DuplicateData), "Html", true);
 
                         Session.Targets.RemoveAll(x => x.Url == det.Dt.Url);
                     }
                     else
                     {
-                        progres = 9;
+                        step = 9;
 
                         var offerBlock = await Driver.FindElementSafe("div.offersSidebar-longForm.js-offers-blockContent", true);
                         if (offerBlock != null)
@@ -104,7 +104,7 @@ namespace Obsalin
                             location = location.Replace("졁", "").Replace("縁", "").Replace("寐", "").Replace("琶", "");
                         }
 
-                        progres = 11;
+                        step = 11;
 
                         var addressBlock = await Driver.FindElementSafe("body", true);
                         if (addressBlock != null)
@@ -135,14 +135,14 @@ namespace Obsalin
                             }
                         }
 
-                        progres = 15;
+                        step = 15;
 
                         det.Dt.Search = Session.SearchKeyword;
                         det.Dt.Category = Session.Category;
-                        progres = 16;
+                        step = 16;
 
                         string no = StringHelper.GetBetween(Session.Cfg.PhoneFormat, "甐", "㯽");
-                        progres = 17;
+                        step = 17;
                         if (!string.IsNullOrEmpty(location))
                         {
                             if (!Regex.IsMatch(location, string.Concat(@"\+*?(\b", no, "鬶鬔", no)))
@@ -165,7 +165,7 @@ namespace Obsalin
                             det.Dt.Phone = Regex.Replace(location, phonePattern, "䪈");
                         }
 
-                        progres = 18;
+                        step = 18;
                         if (!string.IsNullOrEmpty(body))
                         {
                             if (!Regex.IsMatch(body, string.Concat(@"\+*?(\b", no, "\uE888\uE8AA", no)))
@@ -197,7 +197,7 @@ namespace Obsalin
                             det.Dt.Phone2 = Regex.Replace(body, phonePattern, "깄");
                         }
 
-                        progres = 21;
+                        step = 21;
                         if (!string.IsNullOrEmpty(det.Dt.Phone)) det.Dt.Phone = StringHelper.FormatPhone(det.Dt.Phone, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
 
                         if (!string.IsNullOrEmpty(det.Dt.Phone2)) det.Dt.Phone2 = StringHelper.FormatPhone(det.Dt.Phone2, Session.Cfg.PhoneFormat, Session.Cfg.FilterPhoneInitial);
@@ -213,7 +213,7 @@ namespace Obsalin
                             det.Dt.Phone2 = null;
                         }
 
-                        progres = 10;
+                        step = 10;
                         Lead dup = null;
                         if (!string.IsNullOrEmpty(det.Dt.Phone))
                         {
@@ -222,13 +222,13 @@ namespace Obsalin
 
                         if (dup != null)
                         {
-                            AddLog($"{progres} - {det.Dt.Url} Duplicate phone {BaseConfig<Translations>.Current.DuplicateData}", "椌椫椣椪", true);
+                            AddLog($"{step} - {det.Dt.Url} Duplicate phone {BaseConfig<Translations>.Current.DuplicateData}", "椌椫椣椪", true);
 
                             Session.Targets.RemoveAll(x => x.Url == det.Dt.Url);
                         }
                         else
                         {
-                            progres = 11;
+                            step = 11;
 
                             Session.Targets.RemoveAll(x => x.Url == det.Dt.Url);
 
@@ -240,10 +240,10 @@ namespace Obsalin
 
                             ((dynamic)FrmMenu).UpdateResult(Account, Result.Datas.Count.ToString());
 
-                            progres = 12;
+                            step = 12;
                             Invoke(new Action(() => Progres.Value += 1));
 
-                            progres = 13;
+                            step = 13;
 
                             if (Session.IsDebug)
                             {
@@ -254,7 +254,7 @@ namespace Obsalin
                         }
                     }
 
-                    progres = 13;
+                    step = 13;
 
                     int seconds = new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
 
@@ -263,7 +263,7 @@ namespace Obsalin
                     await Task.Delay(seconds * 1000);
                 }
 
-                progres = 14;
+                step = 14;
 
                 StopScrape();
 
@@ -275,7 +275,7 @@ namespace Obsalin
 
                 SaveSession(false);
 
-                progres = 15;
+                step = 15;
                 int delay = 10000;
                 int wait = 0;
 
@@ -286,7 +286,7 @@ namespace Obsalin
                     wait = wait + 1;
                 }
 
-                progres = 16;
+                step = 16;
 
                 if (!string.IsNullOrEmpty(url)) Browser.WebView.CoreWebView2.Navigate(url);
 
@@ -298,7 +298,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                AddLog(string.Format("{0} - {1}", progres, ex.Message), "崾崉崉崔崉", true);
+                AddLog(string.Format("{0} - {1}", step, ex.Message), "崾崉崉崔崉", true);
             }
         }
     }

@@ -10,13 +10,13 @@ namespace Obsalin
     {
         private async void SetData()
         {
-            int attempt = 0;
+            int step = 0;
             try
             {
-                attempt = 1;
+                step = 1;
                 await SetDataList(false);
 
-                attempt = 2;
+                step = 2;
                 int limit = 10000;
                 for (int counter = 0; counter < limit / 100; counter++)
                 {
@@ -27,38 +27,38 @@ namespace Obsalin
                     await Task.Delay(100);
                 }
 
-                attempt = 3;
+                step = 3;
                 await Browser.InitBrowser();
             }
             catch (Exception ex)
             {
-                AddLog(string.Format(Module1.SERT("", 1104510248), attempt, ex.Message), Module1.SERT("鹃鹤鹬鹥", 1632804362), true);
+                AddLog(string.Format(Module1.SERT("", 1104510248), step, ex.Message), Module1.SERT("鹃鹤鹬鹥", 1632804362), true);
             }
         }
 
         [ComVisible(true)]
         private async void StartScrape()
         {
-            int errorCount = 0;
+            int step = 0;
             try
             {
-                errorCount = 1;
+                step = 1;
                 if (string.IsNullOrEmpty(SaveToList.Text))
                 {
                     ShowWarningDialog(Sunny.UI.BaseConfig<Translations>.Current.SelectListBeforeStart);
                     return;
                 }
 
-                errorCount = 2;
+                step = 2;
                 BtnProses.Enabled = false;
 
-                errorCount = 3;
+                step = 3;
                 Session.Category = Category.Text;
                 Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
 
-                errorCount = 4;
+                step = 4;
                 Session.LastProcess = Module1.SERT("", 16932010);
 
                 AddLog(Sunny.UI.BaseConfig<Translations>.Current.Starting, Module1.SER("prosesperiklankan"), true);
@@ -101,18 +101,18 @@ namespace Obsalin
                 Session.JmlUpdate = 0;
                 Session.JmlIgnored = 0;
 
-                errorCount = 5;
+                step = 5;
                 timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
 
                 Session.LastUpdate = DateTime.Now;
                 SaveSession(false);
 
-                errorCount = 6;
+                step = 6;
                 await Browser.InitDriver("");
             }
             catch (Exception ex)
             {
-                AddLog(string.Format(Module1.SERT("ᏍᏪ\u13FFᏬᏪᏍᏽᏬ\u13FFᏮᏻᎾᏭᏪᏻᏮᎾᏥᎮᏣᎾᎤᎾᏥᎯᏣ", 1678054302), errorCount, ex.Message), Module1.SERT("\uE075\uE042\uE042\uE05F\uE042", 1024516144), true);
+                AddLog(string.Format(Module1.SERT("ᏍᏪ\u13FFᏬᏪᏍᏽᏬ\u13FFᏮᏻᎾᏭᏪᏻᏮᎾᏥᎮᏣᎾᎤᎾᏥᎯᏣ", 1678054302), step, ex.Message), Module1.SERT("\uE075\uE042\uE042\uE05F\uE042", 1024516144), true);
                 StopScrape();
             }
         }

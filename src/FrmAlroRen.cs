@@ -400,11 +400,11 @@ namespace Obsalin
 
         private void SetupBrowser()
         {
-            int Index = 0;
+            int step = 0;
 
             try
             {
-                Index = 1;
+                step = 1;
                 var name = $"{App.PathSessions}{Account.Code}" + Module1.SERT("㱓", 1099578494) + Account.Id + Module1.SERT("믉", 55557013);
                 var category = GetCategoryId(Session.Category);
                 var uri = UrlUtama + Module1.SERT("뛟", 782415600) + category;
@@ -421,19 +421,19 @@ namespace Obsalin
                     DeleteFolderBeforeStart = false,
                     IsDebug = IsDebug.Checked,
                 });
-                Index = 2;
+                step = 2;
 
                 Browser.BrowserInitiated += OnBrowserInitiated;
                 Browser.BrowserReady += OnBrowserReady;
                 Browser.DriverInitiated += OnDriverInitiated;
                 Browser.ResponseFiltered += OnResponseFiltered;
-                Index = 3;
+                step = 3;
                 MainContainer.Panel1.Controls.Clear();
                 MainContainer.Panel1.Controls.Add(Browser.WebView);
             }
             catch (Exception err)
             {
-                AddLog(string.Format(Module1.SERT("SeՀԂՆՇջԦմkԴթկԩrոѯѶՔոѩlԠՏՅхsѽԩс<noհƍԡ㦇䨘ꕫￌ㸺퇸Ė䜟碫㸺䈟걌\uf486嬜駟\\鏏ꩬ저ꕫￌ㸺퇸㩵䂯㸹ꂸ\"Ĝ楏驭꿀ﺺࠂꥬ횮ꩣ듷嬜駟\\ꕐێ粓鏏ꩬ저ꕫￌ㸺퇸\uf7c9ꊨ..硆돼ªꈤ歺ꕫￌ㸺⅟␌鑕鯨Ĝ颜텻嬜駟\\嶔壀ꩬ저釽⤆몽嬜駟\\譮㥺ꩬ저釽鹓㸧嶔壀ꩬ저ꕫￌ㸺㩵家顳遐늲鏌㸖\"Δd", 1876613968), Index, err.Message), Module1.SERT("", 1938677318), true);
+                AddLog(string.Format(Module1.SERT("SeՀԂՆՇջԦմkԴթկԩrոѯѶՔոѩlԠՏՅхsѽԩс<noհƍԡ㦇䨘ꕫￌ㸺퇸Ė䜟碫㸺䈟걌\uf486嬜駟\\鏏ꩬ저ꕫￌ㸺퇸㩵䂯㸹ꂸ\"Ĝ楏驭꿀ﺺࠂꥬ횮ꩣ듷嬜駟\\ꕐێ粓鏏ꩬ저ꕫￌ㸺퇸\uf7c9ꊨ..硆돼ªꈤ歺ꕫￌ㸺⅟␌鑕鯨Ĝ颜텻嬜駟\\嶔壀ꩬ저釽⤆몽嬜駟\\譮㥺ꩬ저釽鹓㸧嶔壀ꩬ저ꕫￌ㸺㩵家顳遐늲鏌㸖\"Δd", 1876613968), step, err.Message), Module1.SERT("", 1938677318), true);
             }
         }
 

@@ -85,12 +85,12 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int num = 0;
+            int step = 0;
             try
             {
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-                num = 2;
+                step = 2;
                 if (IntervalListMin.Text == "") IntervalListMin.Text = "0";
                 if (IntervalListMax.Text == "") IntervalListMax.Text = "0";
                 if (IntervalNextPageMin.Text == "") IntervalNextPageMin.Text = "0";
@@ -98,7 +98,7 @@ namespace Obsalin
                 if (IntervalDetailMin.Text == "") IntervalDetailMin.Text = "0";
                 if (IntervalDetailMax.Text == "") IntervalDetailMax.Text = "0";
                 if (FilterUrls.Text.Right(1) == ";") FilterUrls.Text = FilterUrls.Text.Left(FilterUrls.Text.Length - 1);
-                num = 3;
+                step = 3;
 
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
@@ -115,7 +115,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug($"btnOK_Click num=[{num}],{ex.Message}", "AlroRen_Error");
+                App.Debug($"btnOK_Click step=[{step}],{ex.Message}", "AlroRen_Error");
                 this.ExMsgBoxShow(ex.Message);
             }
         }
