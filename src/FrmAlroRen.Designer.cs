@@ -147,7 +147,7 @@ namespace Obsalin
             BtnRefreshList.IsCircle = true;
             BtnRefreshList.Location = new System.Drawing.Point(418, 79);
             BtnRefreshList.MinimumSize = new System.Drawing.Size(1, 1);
-            BtnRefreshList.Name = "btnClearCache";
+            BtnRefreshList.Name = "btnRefreshList";
             BtnRefreshList.Padding = new System.Windows.Forms.Padding(5, 9, 0, 0);
             BtnRefreshList.RectColor = System.Drawing.Color.FromArgb(0, 190, 172);
             BtnRefreshList.RectHoverColor = System.Drawing.Color.FromArgb(51, 203, 189);
@@ -176,7 +176,7 @@ namespace Obsalin
             BtnAddList.IsCircle = true;
             BtnAddList.Location = new System.Drawing.Point(384, 79);
             BtnAddList.MinimumSize = new System.Drawing.Size(1, 1);
-            BtnAddList.Name = "btnClearCache";
+            BtnAddList.Name = "btnAddList";
             BtnAddList.Padding = new System.Windows.Forms.Padding(6, 9, 0, 0);
             BtnAddList.RectColor = System.Drawing.Color.FromArgb(0, 190, 172);
             BtnAddList.RectHoverColor = System.Drawing.Color.FromArgb(51, 203, 189);
@@ -195,7 +195,7 @@ namespace Obsalin
             // 
             LblSaveToList.Font = new System.Drawing.Font("Ubuntu", 12F);
             LblSaveToList.Location = new System.Drawing.Point(13, 82);
-            LblSaveToList.Name = "label33";
+            LblSaveToList.Name = "lblSaveToList";
             LblSaveToList.Size = new System.Drawing.Size(127, 23);
             LblSaveToList.Style = Sunny.UI.UIStyle.Colorful;
             LblSaveToList.TabIndex = 67;
@@ -263,7 +263,7 @@ namespace Obsalin
             Category.Location = new System.Drawing.Point(148, 13);
             Category.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             Category.MinimumSize = new System.Drawing.Size(63, 0);
-            Category.Name = "cmbProductTypes";
+            Category.Name = "cmbCategory";
             Category.Padding = new System.Windows.Forms.Padding(0, 0, 30, 2);
             Category.RectColor = System.Drawing.Color.FromArgb(0, 190, 172);
             Category.Size = new System.Drawing.Size(226, 29);
@@ -279,7 +279,7 @@ namespace Obsalin
             // 
             LblCategory.Font = new System.Drawing.Font("Ubuntu", 12F);
             LblCategory.Location = new System.Drawing.Point(13, 14);
-            LblCategory.Name = "label44";
+            LblCategory.Name = "lblCategory";
             LblCategory.Size = new System.Drawing.Size(127, 23);
             LblCategory.Style = Sunny.UI.UIStyle.Colorful;
             LblCategory.TabIndex = 36;
@@ -293,7 +293,7 @@ namespace Obsalin
             Waiting.ForeColor = System.Drawing.Color.FromArgb(0, 190, 172);
             Waiting.Location = new System.Drawing.Point(382, 47);
             Waiting.MinimumSize = new System.Drawing.Size(1, 1);
-            Waiting.Name = "uiProgressIndicator1";
+            Waiting.Name = "waiting";
             Waiting.Size = new System.Drawing.Size(32, 32);
             Waiting.Style = Sunny.UI.UIStyle.Colorful;
             Waiting.TabIndex = 32;
@@ -369,7 +369,7 @@ namespace Obsalin
             // 
             LblData.Font = new System.Drawing.Font("Ubuntu", 12F);
             LblData.Location = new System.Drawing.Point(222, 48);
-            LblData.Name = "label28";
+            LblData.Name = "lblData";
             LblData.Size = new System.Drawing.Size(77, 23);
             LblData.Style = Sunny.UI.UIStyle.Colorful;
             LblData.TabIndex = 18;
@@ -391,7 +391,7 @@ namespace Obsalin
             LimitResults.Location = new System.Drawing.Point(149, 47);
             LimitResults.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             LimitResults.MinimumSize = new System.Drawing.Size(1, 16);
-            LimitResults.Name = "txtVEANs";
+            LimitResults.Name = "txtLimitResults";
             LimitResults.RectColor = System.Drawing.Color.FromArgb(0, 190, 172);
             LimitResults.ScrollBarColor = System.Drawing.Color.FromArgb(0, 190, 172);
             LimitResults.ShowText = false;
@@ -434,7 +434,7 @@ namespace Obsalin
             // 
             LblOptions.Font = new System.Drawing.Font("Ubuntu", 12F);
             LblOptions.Location = new System.Drawing.Point(13, 118);
-            LblOptions.Name = "label41";
+            LblOptions.Name = "lblOptions";
             LblOptions.Size = new System.Drawing.Size(127, 23);
             LblOptions.Style = Sunny.UI.UIStyle.Colorful;
             LblOptions.TabIndex = 10;
@@ -446,7 +446,7 @@ namespace Obsalin
             // 
             LblLimitResults.Font = new System.Drawing.Font("Ubuntu", 12F);
             LblLimitResults.Location = new System.Drawing.Point(13, 48);
-            LblLimitResults.Name = "label43";
+            LblLimitResults.Name = "lblLimitResults";
             LblLimitResults.Size = new System.Drawing.Size(127, 23);
             LblLimitResults.Style = Sunny.UI.UIStyle.Colorful;
             LblLimitResults.TabIndex = 13;

@@ -12,7 +12,7 @@ namespace Obsalin
 {
     public partial class FrmAlroRen : FrmWithCallBack
     {
-        private readonly UITreeMenu uiTreeMenu1 = new();
+        private readonly UITreeMenu SaveToListMenu = new();
         private readonly Dictionary<string, string> CbSaveToList = new();
 
         private string SessionFile => $"{App.PathSessions}{Account.Code}_{ToolId}.session";
@@ -110,19 +110,19 @@ namespace Obsalin
         {
             if (isRefresh) CurrentConfig.Load();
             SaveToList.Nodes.Clear();
-            uiTreeMenu1.Nodes.Clear();
+            SaveToListMenu.Nodes.Clear();
             CbSaveToList.Clear();
             foreach (var list in CurrentConfig.SaveToList)
             {
                 SaveToList.Nodes.Add(list.Id, list.Text);
-                uiTreeMenu1.Nodes.Add(new UITreeMenu { Name = (uiTreeMenu1.Count + 1).ToString(), Text = list.Text, Symbol = 456 });
+                SaveToListMenu.Nodes.Add(new UITreeMenu { Name = (SaveToListMenu.Count + 1).ToString(), Text = list.Text, Symbol = 456 });
                 CbSaveToList[list.Text] = list.Id;
             }
             SaveToList.Text = "";
             BtnAddList.Enabled = BtnRefreshList.Enabled = true;
         }
 
-        /// <summary>The highest list number in uiTreeMenu1.</summary>
-        private Task<int> GetSubMenuId() => Task.FromResult(uiTreeMenu1.Nodes.Select(n => Convert.ToInt32(n.Name)).DefaultIfEmpty(0).Max());
+        /// <summary>The highest list number in SaveToListMenu.</summary>
+        private Task<int> GetSubMenuId() => Task.FromResult(SaveToListMenu.Nodes.Select(n => Convert.ToInt32(n.Name)).DefaultIfEmpty(0).Max());
     }
 }

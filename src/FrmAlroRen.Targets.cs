@@ -39,7 +39,7 @@ namespace Obsalin
             {
                 step = 1;
                 Session.LastProcess = "";
-                LstStr.Clear();
+                LstItemHtml.Clear();
                 step = 2;
                 HtmlElement[] items = await WebView2Helper.WaitElementsSafe(Driver, "h3.vevent", true, Browser.Cfg.DefaultTimeout);
                 foreach (var h3 in items)
@@ -47,7 +47,7 @@ namespace Obsalin
                     string name = await h3.GetOuterHtmlAsync();
                     if (!string.IsNullOrEmpty(name))
                     {
-                        LstStr.Add(name);
+                        LstItemHtml.Add(name);
                         forFill.Add(h3);
                     }
                 }
@@ -69,15 +69,15 @@ namespace Obsalin
                     //دریافت اطلاعات از نتایج
                     var name = "";
                     var url = "";
-                    var strItem = LstStr[i];
-                    var parser = Parser.ParseDocument(strItem);
+                    var strItem = LstItemHtml[i];
+                    var document = Parser.ParseDocument(strItem);
                     i += 1;
                     step = 7;
-                    var items2 = parser.GetElementsByTagName("A");
-                    if (items2.Length > 0)
+                    var links = document.GetElementsByTagName("A");
+                    if (links.Length > 0)
                     {
                         step = 8;
-                        url = UrlUtama + items2[0].GetAttribute("HREF");
+                        url = UrlUtama + links[0].GetAttribute("HREF");
                         step = 9;
                         HtmlElement node = item as HtmlElement;
                         var h3 = await node.QuerySelectorAsync("h3.hdg_pri");

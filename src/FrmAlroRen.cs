@@ -62,7 +62,7 @@ namespace Obsalin
         private bool IsLastSessionNotCompleted = false;
         private DateTime LastUpdateSession = DateTime.Now;
 
-        private List<string> LstStr = new List<string>();
+        private List<string> LstItemHtml = new List<string>();
 
         readonly AngleSharp.Html.Parser.HtmlParser Parser = new AngleSharp.Html.Parser.HtmlParser();
         readonly System.Timers.Timer timerSaveSetting = new() { Interval = (30 * 1000), Enabled = false };
@@ -112,7 +112,7 @@ namespace Obsalin
             Category.Items.AddRange(EConstants.LstAlroRenCategory);
         }
 
-        #region Eentheads
+        #region Event Handlers
 
         private void BtnProses_Click(object sender, EventArgs e)
         {
@@ -151,7 +151,7 @@ namespace Obsalin
                 return;
             }
 
-            if (CurrentConfig.SaveToList.Count(o => o.BelongsTo == ToolCode) >= uiTreeMenu1.Count)
+            if (CurrentConfig.SaveToList.Count(o => o.BelongsTo == ToolCode) >= SaveToListMenu.Count)
             {
                 if (this.ExMsgBoxShow("Jika list baru anda buat maka tidak bisa di"
                                           + "ha" + "pus dan data yang tersimpan d"
@@ -179,7 +179,7 @@ namespace Obsalin
 
             if (Cb != null && Ip != null)
             {
-                AxLoading.Show(this, BaseConfig<Translations>.Current.SaveList, true, uiTreeMenu1.Count);
+                AxLoading.Show(this, BaseConfig<Translations>.Current.SaveList, true, SaveToListMenu.Count);
 
                 int row = await GetSubMenuId();
 
@@ -187,8 +187,8 @@ namespace Obsalin
                 baru.Name = (row + 1).ToString();
                 baru.Text = ListName;
                 baru.Symbol = 456;
-                uiTreeMenu1.Nodes.Add(baru);
-                uiTreeMenu1.SelectedNode = baru;
+                SaveToListMenu.Nodes.Add(baru);
+                SaveToListMenu.SelectedNode = baru;
 
                 Cb.ValueToString();
                 Cb.SymbolRightSize = 24;
@@ -198,7 +198,7 @@ namespace Obsalin
                 List<object> LstValue = new List<object>();
                 LstValue.Add(Ip.Text);
 
-                foreach (UITreeMenu tm in uiTreeMenu1.Nodes)
+                foreach (UITreeMenu tm in SaveToListMenu.Nodes)
                 {
                     LstValue.Add(tm.Text + "||" + tm.Name);
                 }
@@ -251,8 +251,6 @@ namespace Obsalin
         {
             Session.IsProcessing = true;
             Session.TargetNumberOfPages = "…";
-
-            Sunny.UI.UIButton Btn = (UIButton)Category.Parent.Controls.Find("btnClearCache", true).FirstOrDefault();
 
             AxDbx dx = new AxDbx();
             dx.DbOpen(Path.Combine(App.PathSessions, Account.Code + "_captcha.data"));
@@ -321,7 +319,7 @@ namespace Obsalin
             this.Invoke(new Action(HideWaitingIndicator));
         }
 
-        #endregion Eentheads
+        #endregion Event Handlers
 
         #region Custom Functions
 
@@ -456,16 +454,16 @@ namespace Obsalin
             CountNewMessage = 0;
         }
 
-        private string GetCategoryId(string Category)
+        private string GetCategoryId(string category)
         {
-            string ParamValue = "";
+            string categoryId = "";
 
-            if (Category == Module1.SERT("　꘯㝊ꒀ鑄죞ՐՆսՊՒրմԾėułԴԵԶлԶԲճԾհռսնՏռսնսՈսծՕսʪǶȶȶ澚欟ﶯ寨᠄뺐ʪʪʪǶǶǶʦǫǻǺǰǹǲˮǲʯǰºǰǾ", 308512105))
-                ParamValue = Module1.SERT("", 2120683215);
-            else if (Category == Module1.SERT("覂曀墈ฤ纬滂鍘橨릩Ԙښ箊餹飺졫蓗ꆋ little kidsְչհյըְդזծծէԬախորղֳղդժեծյհեէհձցթ岯꽠嶧\uf7be悽䧤줜⯃稀졂敺Ϻڻښ漢㽛ꤕ슈겮䒳獿ʮǳǻǲʦǶǫǴŻήʮ댆毺혲＂蓵뵚鞁赊쑶뤃柹ʪŮǭǰʫŻǹʪŲǳţʺŮƵʾƴǼ", 1007809509))
-                ParamValue = Module1.SERT("｛ｙｄ｛ｎｙ｟ｂｎｘ＄ｇｎ｟｟ｂｅｌｘ＄ｆｄｘ｟＆ｙｎｈｎｅ｟＆ｍｂｙｘ｟（＄", 1040842539);
+            if (category == Module1.SERT("　꘯㝊ꒀ鑄죞ՐՆսՊՒրմԾėułԴԵԶлԶԲճԾհռսնՏռսնսՈսծՕսʪǶȶȶ澚欟ﶯ寨᠄뺐ʪʪʪǶǶǶʦǫǻǺǰǹǲˮǲʯǰºǰǾ", 308512105))
+                categoryId = Module1.SERT("", 2120683215);
+            else if (category == Module1.SERT("覂曀墈ฤ纬滂鍘橨릩Ԙښ箊餹飺졫蓗ꆋ little kidsְչհյըְդזծծէԬախորղֳղդժեծյհեէհձցթ岯꽠嶧\uf7be悽䧤줜⯃稀졂敺Ϻڻښ漢㽛ꤕ슈겮䒳獿ʮǳǻǲʦǶǫǴŻήʮ댆毺혲＂蓵뵚鞁赊쑶뤃柹ʪŮǭǰʫŻǹʪŲǳţʺŮƵʾƴǼ", 1007809509))
+                categoryId = Module1.SERT("｛ｙｄ｛ｎｙ｟ｂｎｘ＄ｇｎ｟｟ｂｅｌｘ＄ｆｄｘ｟＆ｙｎｈｎｅ｟＆ｍｂｙｘ｟（＄", 1040842539);
 
-            return ParamValue;
+            return categoryId;
         }
 
         #endregion Custom Functions

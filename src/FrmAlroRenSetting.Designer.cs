@@ -25,17 +25,17 @@ namespace Obsalin
             LblInterval = new Sunny.UI.UILabel();
             LblIntervalList = new Sunny.UI.UILabel();
             IntervalListMin = new Sunny.UI.UITextBox();
-            uiLabel11 = new Sunny.UI.UILabel();
+            LblIntervalListTo = new Sunny.UI.UILabel();
             IntervalListMax = new Sunny.UI.UITextBox();
             LblSecond1 = new Sunny.UI.UILabel();
             LblIntervalNextPage = new Sunny.UI.UILabel();
             IntervalNextPageMin = new Sunny.UI.UITextBox();
-            uiLabel7 = new Sunny.UI.UILabel();
+            LblIntervalNextPageTo = new Sunny.UI.UILabel();
             IntervalNextPageMax = new Sunny.UI.UITextBox();
             LblSecond2 = new Sunny.UI.UILabel();
             LblIntervalDetail = new Sunny.UI.UILabel();
             IntervalDetailMin = new Sunny.UI.UITextBox();
-            uiLabel1 = new Sunny.UI.UILabel();
+            LblIntervalDetailTo = new Sunny.UI.UILabel();
             IntervalDetailMax = new Sunny.UI.UITextBox();
             LblSecond3 = new Sunny.UI.UILabel();
             BtnReset = new Sunny.UI.UISymbolButton();
@@ -73,17 +73,17 @@ namespace Obsalin
             TabOptions.Controls.Add(LblInterval);
             TabOptions.Controls.Add(LblIntervalList);
             TabOptions.Controls.Add(IntervalListMin);
-            TabOptions.Controls.Add(uiLabel11);
+            TabOptions.Controls.Add(LblIntervalListTo);
             TabOptions.Controls.Add(IntervalListMax);
             TabOptions.Controls.Add(LblSecond1);
             TabOptions.Controls.Add(LblIntervalNextPage);
             TabOptions.Controls.Add(IntervalNextPageMin);
-            TabOptions.Controls.Add(uiLabel7);
+            TabOptions.Controls.Add(LblIntervalNextPageTo);
             TabOptions.Controls.Add(IntervalNextPageMax);
             TabOptions.Controls.Add(LblSecond2);
             TabOptions.Controls.Add(LblIntervalDetail);
             TabOptions.Controls.Add(IntervalDetailMin);
-            TabOptions.Controls.Add(uiLabel1);
+            TabOptions.Controls.Add(LblIntervalDetailTo);
             TabOptions.Controls.Add(IntervalDetailMax);
             TabOptions.Controls.Add(LblSecond3);
             TabOptions.Controls.Add(BtnReset);
@@ -235,14 +235,14 @@ namespace Obsalin
             IntervalListMin.Style = Sunny.UI.UIStyle.Colorful;
             IntervalListMin.TabIndex = 14;
             // 
-            // uiLabel11
+            // LblIntervalListTo
             // 
-            uiLabel11.Location = new System.Drawing.Point(235, 320);
-            uiLabel11.Name = "uiLabel11";
-            uiLabel11.Size = new System.Drawing.Size(20, 23);
-            uiLabel11.Style = Sunny.UI.UIStyle.Colorful;
-            uiLabel11.TabIndex = 15;
-            uiLabel11.Text = "-";
+            LblIntervalListTo.Location = new System.Drawing.Point(235, 320);
+            LblIntervalListTo.Name = "LblIntervalListTo";
+            LblIntervalListTo.Size = new System.Drawing.Size(20, 23);
+            LblIntervalListTo.Style = Sunny.UI.UIStyle.Colorful;
+            LblIntervalListTo.TabIndex = 15;
+            LblIntervalListTo.Text = "-";
             // 
             // IntervalListMax
             // 
@@ -278,14 +278,14 @@ namespace Obsalin
             IntervalNextPageMin.Style = Sunny.UI.UIStyle.Colorful;
             IntervalNextPageMin.TabIndex = 19;
             // 
-            // uiLabel7
+            // LblIntervalNextPageTo
             // 
-            uiLabel7.Location = new System.Drawing.Point(235, 355);
-            uiLabel7.Name = "uiLabel7";
-            uiLabel7.Size = new System.Drawing.Size(20, 23);
-            uiLabel7.Style = Sunny.UI.UIStyle.Colorful;
-            uiLabel7.TabIndex = 20;
-            uiLabel7.Text = "-";
+            LblIntervalNextPageTo.Location = new System.Drawing.Point(235, 355);
+            LblIntervalNextPageTo.Name = "LblIntervalNextPageTo";
+            LblIntervalNextPageTo.Size = new System.Drawing.Size(20, 23);
+            LblIntervalNextPageTo.Style = Sunny.UI.UIStyle.Colorful;
+            LblIntervalNextPageTo.TabIndex = 20;
+            LblIntervalNextPageTo.Text = "-";
             // 
             // IntervalNextPageMax
             // 
@@ -321,14 +321,14 @@ namespace Obsalin
             IntervalDetailMin.Style = Sunny.UI.UIStyle.Colorful;
             IntervalDetailMin.TabIndex = 24;
             // 
-            // uiLabel1
+            // LblIntervalDetailTo
             // 
-            uiLabel1.Location = new System.Drawing.Point(235, 390);
-            uiLabel1.Name = "uiLabel1";
-            uiLabel1.Size = new System.Drawing.Size(20, 23);
-            uiLabel1.Style = Sunny.UI.UIStyle.Colorful;
-            uiLabel1.TabIndex = 25;
-            uiLabel1.Text = "-";
+            LblIntervalDetailTo.Location = new System.Drawing.Point(235, 390);
+            LblIntervalDetailTo.Name = "LblIntervalDetailTo";
+            LblIntervalDetailTo.Size = new System.Drawing.Size(20, 23);
+            LblIntervalDetailTo.Style = Sunny.UI.UIStyle.Colorful;
+            LblIntervalDetailTo.TabIndex = 25;
+            LblIntervalDetailTo.Text = "-";
             // 
             // IntervalDetailMax
             // 
@@ -382,7 +382,7 @@ namespace Obsalin
             Name = "FrmAlroRenSetting";
             Text = "Options";
             ButtonOkClick += btnOK_Click;
-            Load += FrmInstagramSetting_Load;
+            Load += FrmAlroRenSetting_Load;
             Tab1.ResumeLayout(false);
             TabOptions.ResumeLayout(false);
             TabOptions.PerformLayout();
