@@ -57,7 +57,7 @@ namespace Obsalin
 
                     AddLog(string.Format("{0} {1}/{2} {3}", BaseConfig<Translations>.Current.GetDetail, index, context.Total, det.Dt.Name), "Html", true);
 
-                    await Browser.NavigateAndWaitAsync(det.Dt.Url, 30000);
+                    await Browser.NavigateAndWaitAsync(det.Dt.Url, Browser.Cfg.DefaultTimeout);
 
                     await Task.Delay(500);
 

@@ -79,8 +79,7 @@ namespace Obsalin
                         step = 8;
                         url = UrlUtama + links[0].GetAttribute("HREF");
                         step = 9;
-                        HtmlElement node = item as HtmlElement;
-                        var h3 = await node.QuerySelectorAsync("h3.hdg_pri");
+                        var h3 = await item.QuerySelectorAsync("h3.hdg_pri");
                         if (h3 != null) name = await h3.GetTextContentAsync();
                         name = name.Trim();
                         step = 10;
