@@ -55,7 +55,7 @@ public partial class FrmAlroRen : FrmWithCallBack
 
     async void Setting(object sender, EventArgs e)
     {
-        var url = Session.Cfg.FilterUrls;
+        var filterUrls = Session.Cfg.FilterUrls;
         var cfg = Session.Cfg.Adapt<AppSettings>();
         using var setting = new FrmAlroRenSetting(Session);
         setting.Render();
@@ -63,8 +63,8 @@ public partial class FrmAlroRen : FrmWithCallBack
         if (setting.IsOK)
         {
             SaveSession();
-            var newUrl = Session.Cfg.FilterUrls;
-            if (url != newUrl)
+            var newFilterUrls = Session.Cfg.FilterUrls;
+            if (filterUrls != newFilterUrls)
             {
                 if (Driver is not null) await Driver.DisposeAsync();
                 Browser.DisposeBrowser();

@@ -14,7 +14,7 @@ namespace Obsalin.Tests
 {
     /// <summary>
     /// Opens the host window as Program does, on one UI thread shared by all tests, against the
-    /// stand-in site served by an HttpListener on 127.0.0.1; each test gets a fresh data folder.
+    /// stand-in site served by python3's http.server on 127.0.0.1; each test gets a fresh data folder.
     /// Dialogs are answered through UIMessageBox.Answer and recorded in Messages.
     /// </summary>
     public sealed class Ui : IDisposable
